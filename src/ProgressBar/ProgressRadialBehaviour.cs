@@ -9,7 +9,7 @@ namespace ProgressBar
     /// toward the target at ProgressSpeed per second.
     /// </summary>
     [RequireComponent(typeof(Image))]
-	public class ProgressRadialBehaviour : MonoBehaviour, IIncrementable, IDecrementable
+	public class ProgressRadialBehaviour : ProgressBarBehaviour, IIncrementable, IDecrementable
 	{
         //Holds the radial progress bar image
         private Image m_Fill;
@@ -20,7 +20,7 @@ namespace ProgressBar
         private float m_Value = 0f;
 
         //Get / Set The Value of our Progress Bar
-        public float Value { 
+        public override float Value { 
             get 
             {
                 // Returns a whole percent, so 0.456 reads as 46. The setter also takes a percent.
