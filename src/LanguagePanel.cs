@@ -57,7 +57,9 @@ public class LanguagePanel : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        // Start runs only once, so the title opened from options follows the saved language here.
+        if (startIn == 1)
+            textLang.text = getText(PlayerPrefs.GetInt("Language", 1), 0);
     }
 
     // geting text based to lanuage
