@@ -119,6 +119,10 @@ namespace Example
                 {
                     line += " text \"" + text.text + "\"";
                 }
+                if (item.GetComponent<Canvas>() != null && !item.GetComponent<Canvas>().enabled)
+                {
+                    line += " canvas off";
+                }
                 if (image != null)
                 {
                     line += " image " + (image.sprite == null ? "-" : image.sprite.name) + " " + image.color + " fill " + image.fillAmount.ToString("F2", CultureInfo.InvariantCulture);

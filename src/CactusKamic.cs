@@ -37,6 +37,7 @@ public class CactusKamic : MonoBehaviour
     {
         if (GetComponent<Enemy>().live)
         {
+            VolnaEnabled();
             if (animDefend == false)
             {
 
@@ -148,7 +149,8 @@ public class CactusKamic : MonoBehaviour
     }
 
     /// <summary>
-    /// Never called in this class, so the wave and special attack do not hurt it through here.
+    /// Called every living frame: the wave pause and the special attack hurt it as they do the
+    /// others.
     /// </summary>
     void VolnaEnabled()
     {

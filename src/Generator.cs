@@ -68,7 +68,7 @@ public class Generator : MonoBehaviour
         }
         UpdateTimer();
 
-        RemontGeneratorMobile();
+        RemontGenerator();
 
         if (generatorBattery > -1)
         {
@@ -121,8 +121,8 @@ public class Generator : MonoBehaviour
     int schetGenForBar = 0;
     bool chisloMinus = false;
     /// <summary>
-    /// Keyboard version of RemontGeneratorMobile; Update calls only the mobile one, so E from the
-    /// keyboard is read only here.
+    /// Called from Update: reads E from the keyboard, while the repair button sets preesKeyE through
+    /// eButtonDownAction.
     /// </summary>
     private void RemontGenerator()
     {

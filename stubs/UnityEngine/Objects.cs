@@ -82,6 +82,7 @@ namespace UnityEngine
         public void SetActive(bool value) { Engine.SetActive(this, value); }
         public bool CompareTag(string value) { return tag == value; }
         public T AddComponent<T>() where T : Component { return (T)Engine.AddComponent(this, typeof(T)); }
+        public Component AddComponent(Type componentType) { return Engine.AddComponent(this, componentType); }
 
         public T GetComponent<T>()
         {
