@@ -234,7 +234,7 @@ namespace Example
 
         static void Level1()
         {
-            LevelSet level = Level(0, V(130, 0, 125), typeof(Ghost), typeof(Bat), typeof(Baba), typeof(Cactus), typeof(Scelet), typeof(Palec), typeof(Juk));
+            LevelSet level = Level(0, V(130, 0, 125), typeof(Ghost), typeof(Bat), typeof(Baba), typeof(Cactus), typeof(Scelet), typeof(Palec), typeof(BatMagic));
             GameObject generator = Obj("Generator", position: V(130, -2.48513f, 121));
             Add<BoxCollider>(generator, ("isTrigger", true), ("size", V(2, 2, 2)));
             Add<Animation>(generator);
@@ -266,7 +266,7 @@ namespace Example
 
         static void Level2()
         {
-            LevelSet level = Level(2, V(100, 0, 130), typeof(BatMagic), typeof(Glazz), typeof(Golem), typeof(DeadKing), typeof(Krokodil), typeof(CactusKamic));
+            LevelSet level = Level(2, V(100, 0, 130), typeof(Juk), typeof(Glazz), typeof(Golem), typeof(DeadKing), typeof(Krokodil), typeof(CactusKamic));
             for (int i = 0; i < 6; i++)
             {
                 double angle = i * Math.PI / 3;

@@ -26,6 +26,10 @@ namespace Tests
             {
                 PlayerPrefs.SetInt(key, value);
             }
+            foreach (string held in new[] { "Jump", "E", "Mouse0" })
+            {
+                Input.Set(held, false);
+            }
             Time.timeScale = 1;
             Engine.QuitRequested = false;
             global::Scene.VolnaEnabled = true;
@@ -92,11 +96,11 @@ namespace Tests
         public static void StartLevel1(bool enemies = false)
         {
             Load("Demo Scene 1");
-            Do("click", "click", "click");
             if (!enemies)
             {
                 Level.enemiCount = 1000;
             }
+            Do("click", "click", "click");
         }
 
         /// <summary>Hands the player a battery and walks it into the trigger of the named object.</summary>
