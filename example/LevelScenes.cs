@@ -280,6 +280,7 @@ namespace Example
                     ("particleLuch", Obj("TotemBeam", totem)), ("idTotem", i));
             }
             Add<SaveTwoto>(Obj("SaveTwoto"));
+            level.cameraPlayer.SetActive(false);
             GameObject preview = Obj("PreviewCamera", position: level.player.transform.position + V(0, 15, -15));
             Add<Camera>(preview);
             GameObject previewCanvas = Obj("PreviewCanvas");
