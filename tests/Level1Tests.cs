@@ -136,6 +136,40 @@ namespace Tests
         }
 
         [Fact]
+        public void HitsTakeArmourFirstThenHealthAndNoneDuringTeleport()
+        {
+            StartLevel1();
+            PlayerController player = Player.GetComponent<PlayerController>();
+            PlayerController.Armor = 1;
+            player.SetDamage();
+            Assert.Equal(-1, PlayerController.Armor);
+            Assert.Equal(100, PlayerController.Healfh);
+            player.SetDamage();
+            Assert.Equal(98, PlayerController.Healfh);
+            Do("key Alpha4");
+            player.SetDamage();
+            Assert.Equal(98, PlayerController.Healfh);
+        }
+
+        [Fact]
+        public void AGhostTakesFourShotgunPelletsButOneRailgunShot()
+        {
+            StartLevel1();
+            GameObject ghost = Spawn("Ghost", new Vector3(0, -2.48f, 0));
+            for (int pellet = 1; pellet <= 4; pellet++)
+            {
+                Assert.True(ghost.GetComponent<Enemy>().live);
+                Spawn("Bullet", new Vector3(0, -1.88f, 0)).GetComponent<Bullet>().setWeapoint(0);
+                Do("wait 0.04");
+            }
+            Assert.False(ghost.GetComponent<Enemy>().live);
+            GameObject second = Spawn("Ghost", new Vector3(10, -2.48f, 0));
+            Spawn("Bullet", new Vector3(10, -1.88f, 0)).GetComponent<Bullet>().setWeapoint(2);
+            Do("wait 0.04");
+            Assert.False(second.GetComponent<Enemy>().live);
+        }
+
+        [Fact]
         public void PickupsCarryOneBatteryAndCapHealthArmourAddRepairKits()
         {
             StartLevel1();

@@ -30,6 +30,8 @@ namespace Tests
             {
                 Input.Set(held, false);
             }
+            Input.SetAxis("Horizontal", 0);
+            Input.SetAxis("Vertical", 0);
             Time.timeScale = 1;
             Engine.QuitRequested = false;
             global::Scene.VolnaEnabled = true;
