@@ -45,6 +45,7 @@ namespace Tests
             Level.dictionaryEnemy.Add(enemy, enemy.GetComponent<Enemy>());
             Do("hold Jump", "wait 0.1");
             Assert.Equal(4, Count("Bullet(Clone)"));
+            Assert.True(Get<AudioSource>("Shotgun").isPlaying);
             Do("wait 1");
             Assert.True(Vector3.Dot(Player.transform.forward, Vector3.left) > 0.9f);
             GameObject bullet = Engine.Objects.First(o => o.name == "Bullet(Clone)");
@@ -221,6 +222,7 @@ namespace Tests
             Do("wait 0.1");
             Assert.False(global::Scene.VolnaEnabled);
             Assert.Equal(Color.white, Get<Light>("Lamp0").color);
+            Assert.True(Get<Animation>("Generator").IsPlaying("PoleCreate"));
             Assert.True(Shown("Repair"));
             Do("hold E", "wait 2.5", "release E", "wait 0.5");
             int left = Level.GetRemontGeneratorCounr();
@@ -246,6 +248,7 @@ namespace Tests
             PlayerPrefs.SetInt("Language", 2);
             Do("key Escape");
             Assert.Equal(0f, Time.timeScale);
+            Assert.Equal("pointer", Cursor.texture.name);
             Do("wait 0.1");
             Assert.Equal("Continuer", Text("ContinueText"));
             Do("key Escape");

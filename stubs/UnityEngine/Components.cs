@@ -244,7 +244,7 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
-        public Vector3 destination { get; private set; }
+        Vector3 destination;
         bool hasDestination;
 
         public bool SetDestination(Vector3 target)

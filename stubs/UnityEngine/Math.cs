@@ -17,7 +17,6 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-        public override string ToString() { return string.Format("({0:F2}, {1:F2})", x, y); }
     }
 
     public struct Vector3
@@ -197,8 +196,6 @@ namespace UnityEngine
             Quaternion p = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
             return new Vector3(p.x, p.y, p.z);
         }
-
-        public override string ToString() { return string.Format("({0:F3}, {1:F3}, {2:F3}, {3:F3})", x, y, z, w); }
     }
 
     public struct Color
@@ -242,7 +239,6 @@ namespace UnityEngine
     {
         public int width;
         public int height;
-        public override string ToString() { return width + " x " + height; }
     }
 
     public struct Ray
@@ -257,6 +253,5 @@ namespace UnityEngine
     {
         public Vector3 point;
         public Collider collider;
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 }

@@ -15,7 +15,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Space, Escape, E, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Mouse0, Mouse1, Mouse2
+        Escape, E, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Mouse0
     }
 
     /// <summary>Reads what the host sets; a key or button that goes down or up is seen for one frame.</summary>
