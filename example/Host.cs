@@ -33,7 +33,14 @@ namespace Example
             string line;
             while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
             {
-                Execute(line);
+                try
+                {
+                    Execute(line);
+                }
+                catch (Exception e) when (e is FormatException || e is NullReferenceException || e is ArgumentException)
+                {
+                    Console.WriteLine("cannot do: " + line);
+                }
             }
         }
 

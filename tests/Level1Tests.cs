@@ -196,9 +196,12 @@ namespace Tests
         public void WavesSpawnAwayFromThePlayerUpToTheCapAndStopOnRequest()
         {
             StartLevel1(enemies: true);
+            Do("wait 0.02");
+            Vector3 spawned = Level.dictionaryEnemy.Keys.Single().transform.position;
+            Assert.Contains(spawned, Level.respauns);
+            Assert.True(Vector3.Distance(spawned, Player.transform.position) >= 5);
             Do("wait 0.5");
             Assert.Equal(10, Level.enemiCount);
-            Assert.All(Level.dictionaryEnemy.Keys, e => Assert.True(Vector3.Distance(e.transform.position, Player.transform.position) >= 5 || e.GetComponent<Enemy>().live));
             Assert.Equal(Obj("PickupBattery"), Level.dictionaryEnemy.Values.ElementAt(9).profit);
             Level.StopVolna();
             Do("wait 5");
