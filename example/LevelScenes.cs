@@ -17,10 +17,9 @@ namespace Example
             public GameObject hud;
             public GameObject cameraPlayer;
             public GameObject prefabs;
-            public Material green = new Material("Green");
         }
 
-        static readonly float[] FloorHeights = { -2.48513f, 2.398f, 0.002f };
+        static readonly float[] FloorHeights = { -2.48513f, 0.002f, 2.398f };
 
         /// <summary>
         /// The scene controller with its HUD, the player, the three weapons, the prefabs of bullets,
@@ -29,7 +28,7 @@ namespace Example
         static LevelSet Level(int sceneCount, Vector3 start, params Type[] enemyTypes)
         {
             LevelSet level = new LevelSet();
-            float floor = FloorHeights[sceneCount == 2 ? 1 : sceneCount == 1 ? 2 : 0];
+            float floor = FloorHeights[sceneCount];
             level.prefabs = Obj("Prefabs", active: false);
             GameObject control = Obj("SceneControl", tag: "sceneControl");
             level.scene = control.AddComponent<Scene>();
@@ -267,6 +266,7 @@ namespace Example
         static void Level2()
         {
             LevelSet level = Level(2, V(100, 0, 130), typeof(Juk), typeof(Glazz), typeof(Golem), typeof(DeadKing), typeof(Krokodil), typeof(CactusKamic));
+            Material green = new Material("Green");
             for (int i = 0; i < 6; i++)
             {
                 double angle = i * Math.PI / 3;
@@ -276,7 +276,7 @@ namespace Example
                 Add<MeshRenderer>(lamp, ("material", new Material("Red")));
                 GameObject[] glow = { Obj("Glow0", totem), Obj("Glow1", totem) };
                 Add<Totem>(totem, ("battery", new[] { Obj("TotemBattery0", totem), Obj("TotemBattery1", totem) }), ("lamp", Add<Light>(lamp)), ("lampObject", lamp),
-                    ("materialGreen", level.green), ("glazzIlumination", glow), ("glazzIluminationParticle", new[] { Add<ParticleSystem>(glow[0]), Add<ParticleSystem>(glow[1]) }),
+                    ("materialGreen", green), ("glazzIlumination", glow), ("glazzIluminationParticle", new[] { Add<ParticleSystem>(glow[0]), Add<ParticleSystem>(glow[1]) }),
                     ("particleLuch", Obj("TotemBeam", totem)), ("idTotem", i));
             }
             Add<SaveTwoto>(Obj("SaveTwoto"));
