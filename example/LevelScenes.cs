@@ -248,7 +248,6 @@ namespace Example
                 lamps[i] = Add<Light>(Obj("Lamp" + i, generator, V(i - 1.5f, 2, 0)));
             }
             ProgressRadialBehaviour power = Bar("GeneratorBar", level.hud);
-            power.gameObject.SetActive(false);
             GameObject eButton = null;
             eButton = Control("Repair", level.hud, action => generator.GetComponent<Generator>().eButtonDownAction(action == "down"));
             eButton.SetActive(false);

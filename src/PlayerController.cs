@@ -78,6 +78,7 @@ public class PlayerController : MonoBehaviour {
         Healfh = 100;
         Armor = 100;
         Remont = 0;
+        pizdik = false;
         progressBar.Value = 100;
         progressBarArmor.Value = 100;
         scene_count = scene.GetSceneCount();

@@ -238,6 +238,7 @@ public class Scene : MonoBehaviour
         Time.timeScale = 1f;
         gameOver = false;
         startGame = true;
+        VolnaEnabled = true;
         // Scene 2 starts on the preview camera, so the in-game canvas stays hidden until the first
         // click.
         if (scene_count == 2)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using ProgressBar;
 using UnityEngine;
 using Xunit;
 using static Tests.Play;
@@ -222,6 +223,7 @@ namespace Tests
             Deliver("Generator");
             Assert.True(global::Scene.VolnaEnabled);
             Deliver("Generator");
+            Assert.Equal(96, Get<ProgressRadialBehaviour>("GeneratorBar").Value);
             Do("wait 0.1");
             Assert.False(global::Scene.VolnaEnabled);
             Assert.Equal(Color.white, Get<Light>("Lamp0").color);
@@ -239,15 +241,26 @@ namespace Tests
             Assert.True(global::Scene.VolnaEnabled);
             Assert.Equal(1, Level.Volna);
             Assert.False(Shown("GeneratorBattery0"));
+            Deliver("Generator");
+            Deliver("Generator");
+            Deliver("Generator");
+            Assert.Equal(96, Get<ProgressRadialBehaviour>("GeneratorBar").Value);
             Get<Generator>("Generator").generatorRemontProgress.Value = 100;
             Do("wait 0.04");
             Assert.Equal("SceneMenu1to2", Engine.SceneName);
+            Do("wait 12", "click", "wait 1");
+            Assert.Equal("island scene", Engine.SceneName);
+            Assert.Contains(Level.dictionaryEnemy.Values, e => e.live);
         }
 
         [Fact]
         public void EscapePausesAndResumesButNotAfterGameOverAndRestartReloads()
         {
             StartLevel1();
+            Deliver("Generator");
+            Deliver("Generator");
+            Deliver("Generator");
+            Do("key Alpha5", "wait 0.5");
             PlayerPrefs.SetInt("Language", 2);
             Do("key Escape");
             Assert.Equal(0f, Time.timeScale);
@@ -266,7 +279,10 @@ namespace Tests
             Do("press Restart", "wait 0.04");
             Assert.Equal(1f, Time.timeScale);
             Assert.True(Shown("Hints"));
-            Do("click", "click", "click", "key Escape", "press Exit");
+            Do("click", "click", "click", "wait 1");
+            Assert.Contains(Level.dictionaryEnemy.Values, e => e.live);
+            Assert.Equal(Player.transform.position, Obj("CameraPivot").transform.position);
+            Do("key Escape", "press Exit");
             Assert.True(Engine.QuitRequested);
         }
 

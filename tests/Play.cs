@@ -34,8 +34,6 @@ namespace Tests
             Input.SetAxis("Vertical", 0);
             Time.timeScale = 1;
             Engine.QuitRequested = false;
-            global::Scene.VolnaEnabled = true;
-            PlayerController.pizdik = false;
             UnityEngine.Random.InitState(7);
             Host.Start(scene);
         }
