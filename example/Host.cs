@@ -37,9 +37,9 @@ namespace Example
                 {
                     Execute(line);
                 }
-                catch (Exception e) when (e is FormatException || e is NullReferenceException || e is ArgumentException)
+                catch (Exception e)
                 {
-                    Console.WriteLine("cannot do: " + line);
+                    Debug.LogException(e);
                 }
             }
         }
