@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Example;
 using UnityEngine;
 using UnityEngine.UI;
@@ -73,15 +72,7 @@ namespace Tests
 
         public static T Field<T>(object target, string field)
         {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (info != null)
-                {
-                    return (T)info.GetValue(target);
-                }
-            }
-            throw new ArgumentException(field);
+            return (T)Build.FieldOf(target, field).GetValue(target);
         }
 
         public static GameObject Spawn(string prefab, Vector3 at)
