@@ -87,6 +87,9 @@ namespace Tests
             Assert.Equal(Vector3.zero, Obj("FourWay").transform.position);
             Do("axis Horizontal 0.3", "axis Vertical -0.8", "wait 1");
             Assert.Equal(new Vector3(0, 0, -1), Obj("FourWay").transform.position);
+            Obj("MainCamera").transform.rotation = Quaternion.Euler(0, 90, 0);
+            Do("wait 1");
+            Assert.Equal(-1f, Obj("FourWay").transform.position.x, 3);
             GameObject platformer = Obj("Platformer");
             Assert.Equal(3f, platformer.GetComponent<Rigidbody2D>().velocity.x, 3);
             Do("axis Vertical 0", "axis Horizontal 1", "wait 0.5");

@@ -42,7 +42,7 @@ namespace CustomJoystick
                 }
             }
 
-            var direction = _mainCameraTransform.InverseTransformDirection(maxDirection);
+            var direction = _mainCameraTransform.TransformDirection(maxDirection);
             // Removing Y keeps camera tilt from lifting the object. After normalizing it moves one
             // unit per second, or not at all if nothing is left.
             direction.y = 0;

@@ -218,7 +218,7 @@ namespace UnityEngine
             position += relativeTo == Space.Self ? rotation * translation : translation;
         }
 
-        public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
+        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
     }
 
     public class YieldInstruction { }
