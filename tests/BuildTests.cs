@@ -10,7 +10,7 @@ namespace Tests
     public class BuildTests
     {
         [Fact]
-        public void RadialBarFillsAtItsSpeedShowsThePercentAndRunsOnComplete()
+        public void RadialBarFillsAtItsSpeedShowsThePercentAndRunsOnCompleteAlsoAfterSmallSteps()
         {
             Load("Controls");
             GameObject item = new GameObject("Bar");
@@ -28,6 +28,14 @@ namespace Tests
             Assert.Equal(1f, item.GetComponent<Image>().fillAmount);
             Assert.Equal("100 %", label.text);
             Assert.Equal(1, completed);
+            bar.Value = 0;
+            Do("wait 0.6");
+            for (int i = 0; i < 100; i++)
+            {
+                bar.IncrementValue(1);
+            }
+            Do("wait 0.6");
+            Assert.Equal(2, completed);
         }
 
         [Fact]

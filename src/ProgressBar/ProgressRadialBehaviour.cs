@@ -52,9 +52,9 @@ namespace ProgressBar
 		public bool isDone { 
             get 
             {
-                // An exact comparison works here because every setter clamps to exactly 1 once the
-                // value reaches 100 percent or more.
-                return  m_Value == 1;
+                // Done once the value reads 100 percent, so increments whose float sum ends just
+                // under 1 count too.
+                return  Value == 100;
             }
         }
 
