@@ -45,17 +45,22 @@ public class GraphicsPanel : MonoBehaviour {
         }
 
         // Fills the four labels from the last four resolutions: with 10 entries, indices 9..6 go
-        // to labels 3..0; fewer than four resolutions gives negative indices.
-        for(int i = (width.Count - 1); i > (width.Count - 1) - 4; i--)
+        // to labels 3..0; with fewer than four, the first labels stay as they are.
+        for(int i = (width.Count - 1); i > (width.Count - 1) - 4 && i >= 0; i--)
         {
             resolution1[i - (width.Count - 4)].text = width[i] + "x" + height[i];
         }
     }
     /// <summary>
-    /// id 0 to 3 maps to the same last-four window used for the labels.
+    /// id 0 to 3 maps to the same last-four window used for the labels; a label with no
+    /// resolution selects nothing.
     /// </summary>
     public void SelectResolutions(int id)
     {
+        if ((width.Count - 4) + id < 0)
+        {
+            return;
+        }
         Screen.SetResolution((int)width[(width.Count - 4) + id], (int)height[(width.Count - 4) + id], true);
         PlayerPrefs.SetInt("width", (int)width[(width.Count - 4) + id]);
         PlayerPrefs.SetInt("height", (int)height[(width.Count - 4) + id]);

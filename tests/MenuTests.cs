@@ -81,7 +81,7 @@ namespace Tests
         }
 
         [Fact]
-        public void GraphicsListsTheLastFourModesAndTheChoiceIsStoredAndApplied()
+        public void GraphicsListsTheLastFourModesAndTheChoiceIsStoredAndAppliedAlsoWithFewerModes()
         {
             Load("SceneMenu1", ("FirstLaunch", 1));
             Do("wait 0.1", "press Options", "press Graphics", "wait 0.1");
@@ -94,6 +94,19 @@ namespace Tests
             Example.Host.Start("SceneMenu1");
             Do("wait 0.1");
             Assert.Equal(1366, Screen.width);
+            Resolution[] modes = Screen.resolutions;
+            try
+            {
+                Screen.resolutions = new[] { modes[0], modes[1] };
+                Do("press Options", "press Graphics", "wait 0.1");
+                Assert.Equal("1024x768", Text("Resolution3"));
+                Do("press Resolution 0", "press Resolution 2");
+                Assert.Equal(800, Screen.width);
+            }
+            finally
+            {
+                Screen.resolutions = modes;
+            }
         }
 
         [Fact]
