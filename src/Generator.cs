@@ -12,8 +12,7 @@ public class Generator : MonoBehaviour
 {
     public bool generatorEnabled = false;
     /// <summary>
-    /// -1 means no battery inserted; each insert raises it, and it indexes batterys, so more than
-    /// three inserts run past the array.
+    /// -1 means no battery inserted; each insert raises it up to 2, and it indexes batterys.
     /// </summary>
     public int generatorBattery = -1;
     private int secondsMax = 0;
@@ -197,8 +196,8 @@ public class Generator : MonoBehaviour
             playerEnter = true;
             Debug.Log("Collision Player");
             // Only one battery per trigger entry; the player must leave and re-enter to insert
-            // another.
-            if (other.gameObject.GetComponent<PlayerController>().getBattery())
+            // another. With three in, the player keeps the battery.
+            if (generatorBattery < 2 && other.gameObject.GetComponent<PlayerController>().getBattery())
             {
                 generatorBattery++;
             }

@@ -336,13 +336,12 @@ public class PlayerController : MonoBehaviour {
         if (shutAnim == true)
         {
             // The vertical check runs first and the horizontal check second, so for diagonal input
-            // the horizontal branch never overrides; it acts only when vertical is 0. Neither
-            // branch checks for exactly ±1, so analogue values between 0 and 1 in magnitude fall
-            // into the else branches.
+            // the horizontal branch never overrides; it acts only when vertical is 0. Only the sign of
+            // an axis counts, so analogue values below 1 in magnitude pick a direction too.
             if (GetKeyControls(1) != 0)
             {
                 fakeShot = false;
-                if (GetKeyControls(1) == 1)
+                if (GetKeyControls(1) > 0)
                 {
                     if (transform.rotation.eulerAngles.y > 60 && transform.rotation.eulerAngles.y < 163)
                     {
@@ -415,7 +414,7 @@ public class PlayerController : MonoBehaviour {
                 }
             
 
-            if (GetKeyControls(0) == -1)
+            if (GetKeyControls(0) < 0)
             {
                 fakeShot = false;
                 if (GetKeyControls(1) == 0)
@@ -455,7 +454,7 @@ public class PlayerController : MonoBehaviour {
             }
             else
             {
-                if (GetKeyControls(0) == 1)
+                if (GetKeyControls(0) > 0)
                 {
                     fakeShot = false;
                     if (GetKeyControls(1) == 0)

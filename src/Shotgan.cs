@@ -44,7 +44,7 @@ public class Shotgan : MonoBehaviour
         bulletCreator.GetComponent<Bullet>().setWeapoint(0);
         bulletCreator = Instantiate(bullet, pricel[2].transform.position, pricel[2].transform.rotation);
         bulletCreator.GetComponent<Bullet>().setWeapoint(0);
-        bulletCreator = Instantiate(bullet, pricel[3].transform.position, pricel[2].transform.rotation);
+        bulletCreator = Instantiate(bullet, pricel[3].transform.position, pricel[3].transform.rotation);
         bulletCreator.GetComponent<Bullet>().setWeapoint(0);
     }
 

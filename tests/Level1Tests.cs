@@ -27,7 +27,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AxesMoveThePlayerNegatedOnTheFloorAndThePivotFollows()
+        public void AxesMoveThePlayerNegatedOnTheFloorThePivotFollowsAndAnyTiltSteersTheShootingRun()
         {
             StartLevel1();
             Do("axis Horizontal 1", "axis Vertical -0.5", "wait 1", "axis Horizontal 0", "axis Vertical 0", "wait 0.02");
@@ -36,6 +36,10 @@ namespace Tests
             Assert.Equal(125.5f, position.z, 1);
             Assert.Equal(-2.48513f, position.y, 4);
             Assert.Equal(position, Obj("CameraPivot").transform.position);
+            Do("axis Vertical 0.5", "wait 1", "hold Jump", "wait 0.2");
+            Assert.Equal(1f, Player.GetComponent<Animator>().GetFloat("State"));
+            Do("axis Vertical 0", "axis Horizontal -0.5", "wait 0.2");
+            Assert.Equal(6f, Player.GetComponent<Animator>().GetFloat("State"));
         }
 
         [Fact]
@@ -46,6 +50,7 @@ namespace Tests
             Level.dictionaryEnemy.Add(enemy, enemy.GetComponent<Enemy>());
             Do("hold Jump", "wait 0.1");
             Assert.Equal(4, Count("Bullet(Clone)"));
+            Assert.Equal(4, Engine.Objects.Where(o => o.name == "Bullet(Clone)").Select(o => Mathf.Round(o.transform.rotation.eulerAngles.y)).Distinct().Count());
             Assert.True(Get<AudioSource>("Shotgun").isPlaying);
             Do("wait 1");
             Assert.True(Vector3.Dot(Player.transform.forward, Vector3.left) > 0.9f);
@@ -224,7 +229,8 @@ namespace Tests
             Assert.True(global::Scene.VolnaEnabled);
             Deliver("Generator");
             Assert.Equal(96, Get<ProgressRadialBehaviour>("GeneratorBar").Value);
-            Do("wait 0.1");
+            Deliver("Generator");
+            Assert.True(Player.GetComponent<PlayerController>().BatteryExist());
             Assert.False(global::Scene.VolnaEnabled);
             Assert.Equal(Color.white, Get<Light>("Lamp0").color);
             Assert.True(Get<Animation>("Generator").IsPlaying("PoleCreate"));
