@@ -629,8 +629,9 @@ public class Scene : MonoBehaviour
 
 
         // Only one battery exists at a time: if the player holds one or one lies on the ground,
-        // this drop is skipped and the count starts again.
-        if (enemyAccumCount == profitAccumCount)
+        // this drop is skipped and the count starts again. A count that a fixed drop pushed past
+        // the threshold drops the battery on the next spawn.
+        if (enemyAccumCount >= profitAccumCount)
         {
             if (player1.GetComponent<PlayerController>().BatteryExist() || bateryExists())
             {

@@ -35,6 +35,7 @@ public class Totem : MonoBehaviour
 
     private int batteryCount;
     private Scene scene;
+    private bool endStarted;
 
 
 
@@ -54,13 +55,13 @@ public class Totem : MonoBehaviour
     }
 
    /// <summary>
-   /// Polled every frame; once six totems are done, every frame starts another coroutine, so the
-   /// ending sequence and EndLevel2 run many times.
+   /// Polled every frame; once six totems are done, the ending sequence starts once on this totem.
    /// </summary>
    private void EndScene()
 {
-        if (scene.GetTotem() == 6)
+        if (scene.GetTotem() == 6 && !endStarted)
         {
+            endStarted = true;
             StartCoroutine(startEnd());
         }
 }

@@ -50,7 +50,9 @@ namespace Tests
             }
             Assert.True(Shown("PreviewCamera"));
             Assert.False(Shown("HUD"));
-            Do("wait 7");
+            Do("wait 3");
+            Assert.Equal(6.51f, Get<ParticleSystem>("Glow0").main.startSize);
+            Do("wait 4");
             Assert.Equal("island scene", Engine.SceneName);
             Do("wait 1");
             Assert.Equal("SceneMenu1to3", Engine.SceneName);
@@ -60,7 +62,11 @@ namespace Tests
         public void BossComesOnceAfterElevenBatteriesWithItsHealthBar()
         {
             StartLevel("island scene", 1);
-            Example.Build.Set(Level, ("AccumAdded", 11));
+            Example.Build.Set(Level, ("AccumAdded", 10), ("enemyCountLevel", 50));
+            Level.enemyAccumCount = 9;
+            Level.enemiCount = 0;
+            Do("wait 0.1");
+            Assert.Equal(new[] { Obj("Pickupautomat"), Obj("PickupBattery") }, Level.dictionaryEnemy.Values.Select(e => e.profit));
             Level.enemiCount = 0;
             Do("wait 5");
             Assert.Equal(1, Count("Golem_boss(Clone)"));
