@@ -30,7 +30,7 @@ public class HintOtschet : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(startCor == false)
+		if(startCor == false && !End)
         {
             StartCoroutine(otschet());
         }
@@ -62,7 +62,7 @@ public class HintOtschet : MonoBehaviour {
                 seconds = 60;
             }
         }
-        // Clearing the flag lets Update start the next one-second tick.
+        // Clearing the flag lets Update start the next one-second tick, until the end.
         startCor = false;
     }
 	/// <summary>

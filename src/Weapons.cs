@@ -60,23 +60,23 @@ public class Weapons : MonoBehaviour
     //Метод управления визуализации системы эффектов оружия
     public void enableParticleSystem(bool cmd)
     {
-        // Each call with ammo left and idGun 0 to 2 spends one round, whatever cmd is. With no
-        // ammo the effect is not touched.
-        if (countBullet > 0)
+        // Switching the effect on with ammo left and idGun 0 to 2 spends one round; switching it
+        // off spends none and works with no ammo too.
+        if (countBullet > 0 || !cmd)
         {
             switch (idGun)
             {
                 case (0):
                     transform.GetComponent<Shotgan>().enableParticleSystem(cmd);
-                    countBullet--;
+                    if (cmd) countBullet--;
                     break;
                 case (1):
                     transform.GetComponent<Automat>().enableParticleSystem(cmd);
-                    countBullet--;
+                    if (cmd) countBullet--;
                     break;
                 case (2):
                     transform.GetComponent<Reilgan>().enableParticleSystem(cmd);
-                    countBullet--;
+                    if (cmd) countBullet--;
                     break;
             }
         }
