@@ -13,8 +13,8 @@ public class Bullet : MonoBehaviour {
         StartCoroutine(kastilDel());
     }
 	
-	// Update is called once per frame
-	void Update () {
+	// FixedUpdate is called once per physics step
+	void FixedUpdate () {
         rb.AddForce(transform.forward * speed);
 	}
 

@@ -119,7 +119,8 @@ public class Glazz : MonoBehaviour
         ParticleSystem.MainModule main = particleAttack.GetComponent<ParticleSystem>().main;
         main.startSizeMultiplier = 1.62f;
         yield return new WaitForSeconds(0.35f);
-        // If the enemy died mid-charge the release is skipped, but animAttack is still cleared.
+        // If the enemy died mid-charge the release is skipped and the charge effect is hidden, but
+        // animAttack is still cleared.
         if (GetComponent<Enemy>().live)
         {
             particleAttack2.SetActive(true);
@@ -129,6 +130,10 @@ public class Glazz : MonoBehaviour
             rotationToEnemy = true;
             // Restores the charge size so the next attack starts small again.
             main.startSizeMultiplier = 0.62f;
+        }
+        else
+        {
+            particleAttack.SetActive(false);
         }
         animAttack = false;
     }

@@ -34,7 +34,7 @@ public class UIControl : MonoBehaviour
     /// Icon alpha per weapon slot, kept in step with weapointsActiv by SetWeapointsActiv: 255 when
     /// available, 0 when not. Slot 0 is never changed by SetWeapointId, so its icons stay opaque.
     /// </summary>
-    byte[] weapointsActivByte = { 255, 255, 255 };
+    byte[] weapointsActivByte = { 255, 0, 0 };
 
 
 
