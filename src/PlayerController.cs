@@ -336,8 +336,8 @@ public class PlayerController : MonoBehaviour {
         if (shutAnim == true)
         {
             // The vertical check runs first and the horizontal check second, so for diagonal input
-            // the horizontal branch never overrides; it acts only when vertical is 0. Only the sign of
-            // an axis counts, so analogue values below 1 in magnitude pick a direction too.
+            // the horizontal branch never overrides; it acts only when vertical is 0. Only the
+            // sign of an axis counts, so analogue values below 1 in magnitude pick a direction too.
             if (GetKeyControls(1) != 0)
             {
                 fakeShot = false;
