@@ -60,9 +60,7 @@ namespace ProgressBar.Utils
         public float AsFloat { 
             get 
             {
-                float tempValue = m_Value;
-
-                return tempValue; 
+                return m_Value;
             } 
         }
 
@@ -70,9 +68,7 @@ namespace ProgressBar.Utils
             get 
             {
                 // The cast truncates toward zero, so 2.9 gives 2 and -2.9 gives -2.
-                int tempValue = (int)m_Value;
-
-                return tempValue;
+                return (int)m_Value;
             }
         }
 
