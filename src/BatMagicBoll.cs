@@ -19,7 +19,7 @@ public class BatMagicBoll : MonoBehaviour
     {
         if (target != null)
         {
-            if ((Vector3.Distance(target.transform.position, transform.transform.position) > 1.3f) && (findTarget == false))
+            if ((Vector3.Distance(target.transform.position, transform.position) > 1.3f) && (findTarget == false))
             {
                 transform.position = Vector3.MoveTowards(transform.position, target.transform.position, Time.deltaTime * 3f);
 
@@ -55,7 +55,7 @@ public class BatMagicBoll : MonoBehaviour
     IEnumerator deleteBall()
     {
         yield return new WaitForSeconds(0.7f);
-        Destroy(transform.transform.gameObject);
+        Destroy(gameObject);
        
     }
 

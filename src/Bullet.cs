@@ -24,7 +24,7 @@ public class Bullet : MonoBehaviour {
         // hit, so contacts at spawn do not destroy it.
         if(collision.gameObject.tag !="Enemy" && collision.gameObject.tag!= "Player" && collision.gameObject.layer!=8 && kastilDelete)
         {
-            Destroy(transform.gameObject);
+            Destroy(gameObject);
         }
     }
     public void setWeapoint(int weapointType)

@@ -97,7 +97,7 @@ public class CactusKamic : MonoBehaviour
 
         GetComponent<Enemy>().UpdateEnemyCounts();
 
-        Destroy(transform.transform.gameObject);
+        Destroy(gameObject);
     }
 
     void OnDie()

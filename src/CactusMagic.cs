@@ -16,6 +16,6 @@ public class CactusMagic : MonoBehaviour
     IEnumerator destroy()
     {
         yield return new WaitForSeconds(0.35f);
-        Destroy(transform.transform.gameObject);
+        Destroy(gameObject);
     }
 }

@@ -18,7 +18,7 @@ public class KrokodilBullet : MonoBehaviour
     {
        
             // There is no null guard because target is a Vector3 and always has a value.
-            if ((Vector3.Distance(target, transform.transform.position) > 1.3f) && (findTarget == false))
+            if ((Vector3.Distance(target, transform.position) > 1.3f) && (findTarget == false))
             {
                 transform.position = Vector3.MoveTowards(transform.position, target, Time.deltaTime * 7f);
 
@@ -51,7 +51,7 @@ public class KrokodilBullet : MonoBehaviour
     IEnumerator deleteBall()
     {
         yield return new WaitForSeconds(0.01f);
-        Destroy(transform.transform.gameObject);
+        Destroy(gameObject);
        
     }
 
