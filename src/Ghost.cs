@@ -71,15 +71,15 @@ public class Ghost : MonoBehaviour
             GetComponent<BoxCollider>().enabled = false;
             GetComponent<NavMeshAgent>().enabled = false;
             Scene sceneControll = scene.GetComponent<Scene>();
-            Vector3 vector = new Vector3(transform.position.x, -2.503f, transform.position.z);
+            Vector3 destination = new Vector3(transform.position.x, -2.503f, transform.position.z);
             // Scene index 2 has a higher floor, so the body sinks to y = 2.407 there instead of
             // -2.503.
             if (sceneControll.GetSceneCount() == 2)
             {
-                vector = new Vector3(transform.position.x, 2.407f, transform.position.z);
+                destination = new Vector3(transform.position.x, 2.407f, transform.position.z);
             } 
-            transform.position = Vector3.MoveTowards(transform.position, vector, Time.deltaTime * 0.5f);
-            if (transform.position == vector) GetComponent<Ghost>().enabled = false;
+            transform.position = Vector3.MoveTowards(transform.position, destination, Time.deltaTime * 0.5f);
+            if (transform.position == destination) GetComponent<Ghost>().enabled = false;
             animaControl.SetFloat("State1", 3f);
         }
 

@@ -69,9 +69,9 @@ public class Glazz : MonoBehaviour
             // Dead path: sinks to y = -2.503 in every scene, unlike the other types.
             GetComponent<CapsuleCollider>().enabled = false;
             GetComponent<NavMeshAgent>().enabled = false;
-            Vector3 vector = new Vector3(transform.position.x, -2.503f, transform.position.z);
-            transform.position = Vector3.MoveTowards(transform.position, vector, Time.deltaTime * 0.5f);
-            if (transform.position == vector) GetComponent<Glazz>().enabled = false;
+            Vector3 destination = new Vector3(transform.position.x, -2.503f, transform.position.z);
+            transform.position = Vector3.MoveTowards(transform.position, destination, Time.deltaTime * 0.5f);
+            if (transform.position == destination) GetComponent<Glazz>().enabled = false;
         }
     }
    

@@ -70,14 +70,14 @@ public class Golem : MonoBehaviour
             GetComponent<CapsuleCollider>().enabled = false;
             GetComponent<NavMeshAgent>().enabled = false;
             Scene sceneControll = scene.GetComponent<Scene>();
-            Vector3 vector = new Vector3(transform.position.x, -2.503f, transform.position.z);
+            Vector3 destination = new Vector3(transform.position.x, -2.503f, transform.position.z);
         // Scene index 2 has a higher floor, so the body sinks to y = 2.407 there.
         if (sceneControll.GetSceneCount() == 2)
         {
-            vector = new Vector3(transform.position.x, 2.407f, transform.position.z);
+            destination = new Vector3(transform.position.x, 2.407f, transform.position.z);
         }
-            transform.position = Vector3.MoveTowards(transform.position, vector, Time.deltaTime * 0.5f);
-            if (transform.position == vector) GetComponent<Golem>().enabled = false; 
+            transform.position = Vector3.MoveTowards(transform.position, destination, Time.deltaTime * 0.5f);
+            if (transform.position == destination) GetComponent<Golem>().enabled = false; 
             animaControl.SetFloat("State1", 3f);
             particleControll.SetActive(false);
         }

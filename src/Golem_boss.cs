@@ -70,14 +70,14 @@ public class Golem_boss : MonoBehaviour
             GetComponent<CapsuleCollider>().enabled = false;
             GetComponent<NavMeshAgent>().enabled = false;
             Scene sceneControll = scene.GetComponent<Scene>();
-            Vector3 vector = new Vector3(transform.position.x, -2.503f, transform.position.z);
+            Vector3 destination = new Vector3(transform.position.x, -2.503f, transform.position.z);
             if (sceneControll.GetSceneCount() == 2)
             {
-                vector = new Vector3(transform.position.x, 2.407f, transform.position.z);
+                destination = new Vector3(transform.position.x, 2.407f, transform.position.z);
             }
-            transform.position = Vector3.MoveTowards(transform.position, vector, Time.deltaTime * 0.5f);
+            transform.position = Vector3.MoveTowards(transform.position, destination, Time.deltaTime * 0.5f);
             // Turning the script off stops the sinking and the per-frame bar update.
-            if (transform.position == vector) GetComponent<Golem_boss>().enabled = false;
+            if (transform.position == destination) GetComponent<Golem_boss>().enabled = false;
             animaControl.SetFloat("State1", 3f);
             particleControll.SetActive(false);
         }

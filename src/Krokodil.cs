@@ -92,17 +92,17 @@ public class Krokodil : MonoBehaviour
             GetComponent<NavMeshAgent>().enabled = false;
             Scene sceneS = scene.GetComponent<Scene>();
             // Dead body sinks toward a fixed height; scene count 2 uses a different ground level.
-            Vector3 target = new Vector3(transform.position.x, -2.503f, transform.position.z);
+            Vector3 destination = new Vector3(transform.position.x, -2.503f, transform.position.z);
 
             if (sceneS.GetSceneCount() == 2)
             {
-                target = new Vector3(transform.position.x, 2.407f, transform.position.z);
+                destination = new Vector3(transform.position.x, 2.407f, transform.position.z);
             }
 
-            transform.position = Vector3.MoveTowards(transform.position, target, Time.deltaTime *0.5f);
+            transform.position = Vector3.MoveTowards(transform.position, destination, Time.deltaTime *0.5f);
             // Stops this script once the sink target is reached exactly, which MoveTowards
             // guarantees on arrival.
-            if(transform.position == target) { GetComponent<Krokodil>().enabled = false; }
+            if(transform.position == destination) { GetComponent<Krokodil>().enabled = false; }
             animaControl.SetFloat("State1", 3);
         }
         
@@ -164,28 +164,28 @@ public class Krokodil : MonoBehaviour
         animAttack = true;
         // Player position is captured once, so all six projectiles aim where the player stood when
         // the attack began.
-        Vector3 targetTransform = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z);
+        Vector3 targetPosition = target.transform.position;
         yield return new WaitForSeconds(0.2f);
         // If the enemy died during the 0.2 second wind-up no projectiles are spawned and dellay is
         // not started.
         if (GetComponent<Enemy>().live)
         {
             GameObject magic = Instantiate(magicBoll, magicTransform[0].position, Quaternion.identity);
-            magic.GetComponent<KrokodilBullet>().target = targetTransform;
+            magic.GetComponent<KrokodilBullet>().target = targetPosition;
             magic = Instantiate(magicBoll, magicTransform[1].position, Quaternion.identity);
-            magic.GetComponent<KrokodilBullet>().target = targetTransform;
+            magic.GetComponent<KrokodilBullet>().target = targetPosition;
 
             yield return new WaitForSeconds(0.25f);
             magic = Instantiate(magicBoll, magicTransform[0].position, Quaternion.identity);
-            magic.GetComponent<KrokodilBullet>().target = targetTransform;
+            magic.GetComponent<KrokodilBullet>().target = targetPosition;
             magic = Instantiate(magicBoll, magicTransform[1].position, Quaternion.identity);
-            magic.GetComponent<KrokodilBullet>().target = targetTransform;
+            magic.GetComponent<KrokodilBullet>().target = targetPosition;
 
             yield return new WaitForSeconds(0.25f);
             magic = Instantiate(magicBoll, magicTransform[0].position, Quaternion.identity);
-            magic.GetComponent<KrokodilBullet>().target = targetTransform;
+            magic.GetComponent<KrokodilBullet>().target = targetPosition;
             magic = Instantiate(magicBoll, magicTransform[1].position, Quaternion.identity);
-            magic.GetComponent<KrokodilBullet>().target = targetTransform;
+            magic.GetComponent<KrokodilBullet>().target = targetPosition;
 
             particleAttack.SetActive(false);
             StartCoroutine(Dellay());

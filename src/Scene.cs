@@ -445,15 +445,15 @@ public class Scene : MonoBehaviour
     {
         GameObject closestElem = null;
         float close = 5000;
-        GameObject[] array = dictionaryEnemy.Keys.ToArray();
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] enemyObjects = dictionaryEnemy.Keys.ToArray();
+        for (int i = 0; i < enemyObjects.Length; i++)
         {
             try
             {
-                if (Vector3.Distance(player1.transform.position, array[i].transform.position) < close && dictionaryEnemy[array[i]].live)
+                if (Vector3.Distance(player1.transform.position, enemyObjects[i].transform.position) < close && dictionaryEnemy[enemyObjects[i]].live)
                 {
-                    closestElem = array[i];
-                    close = Vector3.Distance(player1.transform.position, array[i].transform.position);
+                    closestElem = enemyObjects[i];
+                    close = Vector3.Distance(player1.transform.position, enemyObjects[i].transform.position);
                 }
             }catch(System.Exception)
             {
