@@ -136,7 +136,7 @@ public class Generator : MonoBehaviour
             preesKeyE = false;
         }
 
-        if (playerEnter && sceneScript.GetRemontGeneratorCounr() > 0 && generatorEnabled)
+        if (playerEnter && sceneScript.GetRemontGeneratorCount() > 0 && generatorEnabled)
         {
             eButton.SetActive(true);
         }
@@ -145,7 +145,7 @@ public class Generator : MonoBehaviour
             eButton.SetActive(false);
         }
 
-        if (preesKeyE && playerEnter && sceneScript.GetRemontGeneratorCounr() > 0 && generatorEnabled)
+        if (preesKeyE && playerEnter && sceneScript.GetRemontGeneratorCount() > 0 && generatorEnabled)
         {
             neonObject.SetActive(true);
             if (!chisloMinus)
@@ -162,7 +162,7 @@ public class Generator : MonoBehaviour
 
     public void RemontGeneratorMobile()
     {
-        if (playerEnter && sceneScript.GetRemontGeneratorCounr() > 0 && generatorEnabled)
+        if (playerEnter && sceneScript.GetRemontGeneratorCount() > 0 && generatorEnabled)
         {
             eButton.SetActive(true);
         }
@@ -173,7 +173,7 @@ public class Generator : MonoBehaviour
 
         // Each 0.2 second step costs one repair count; ten steps add 1 percent, so 100 percent
         // takes 1000 counts over about 200 seconds.
-        if (preesKeyE && playerEnter && sceneScript.GetRemontGeneratorCounr() > 0 && generatorEnabled)
+        if (preesKeyE && playerEnter && sceneScript.GetRemontGeneratorCount() > 0 && generatorEnabled)
         {
             neonObject.SetActive(true);
             if (!chisloMinus)
@@ -249,7 +249,7 @@ public class Generator : MonoBehaviour
         chisloMinus = true;
         yield return new WaitForSeconds(0.2f);
         // Checks the count again after the wait, since it may have reached zero meanwhile.
-        if (sceneScript.GetRemontGeneratorCounr() > 0)
+        if (sceneScript.GetRemontGeneratorCount() > 0)
         {
             schetGenForBar++;
             if (schetGenForBar >= 10)
@@ -257,7 +257,7 @@ public class Generator : MonoBehaviour
                 schetGenForBar = 0;
                 generatorRemontProgress.Value++;
             }
-            sceneScript.SetRemontCount(sceneScript.GetRemontGeneratorCounr() - 1);
+            sceneScript.SetRemontCount(sceneScript.GetRemontGeneratorCount() - 1);
         }
 
         chisloMinus = false;

@@ -56,7 +56,7 @@ public class PlayerController : MonoBehaviour {
     public SkinnedMeshRenderer meshRender;
     public GameObject teleportParticle;
     bool teleportStart;
-    bool schetchilEnable;
+    bool schetchikTeleportEnable;
     bool teleportCam;
     public static bool pizdik;
     bool pizdekDeadEnemy;
@@ -311,9 +311,9 @@ public class PlayerController : MonoBehaviour {
 
         // The flag lets only one tick coroutine run at a time. Each tick adds 1 to teleportValue
         // after one second, so a full recharge from 0 takes 180 seconds.
-        if (teleportValue < 180 && schetchilEnable == false)
+        if (teleportValue < 180 && schetchikTeleportEnable == false)
         {
-            schetchilEnable = true;
+            schetchikTeleportEnable = true;
             StartCoroutine(schetchikTeleport());
         }
 
@@ -614,7 +614,7 @@ public class PlayerController : MonoBehaviour {
            
             Destroy(other.gameObject);
             StartCoroutine(neonVisible(2));
-            scene.SetRemontCount(scene.GetRemontGeneratorCounr() + 10);
+            scene.SetRemontCount(scene.GetRemontGeneratorCount() + 10);
         }
         if (other.gameObject.CompareTag("automat"))
         {
@@ -839,7 +839,7 @@ public class PlayerController : MonoBehaviour {
             controllUI.SetTeleportProgress(false, 100);
             
         }
-        schetchilEnable = false;
+        schetchikTeleportEnable = false;
     }
     IEnumerator schetchikBabah()
     {

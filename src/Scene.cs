@@ -339,7 +339,7 @@ public class Scene : MonoBehaviour
         RemontGeneratorCount = value;
     }
 
-    public int GetRemontGeneratorCounr()
+    public int GetRemontGeneratorCount()
     {
         return RemontGeneratorCount;
     }

@@ -236,13 +236,13 @@ namespace Tests
             Assert.True(Get<Animation>("Generator").IsPlaying("PoleCreate"));
             Assert.True(Shown("Repair"));
             Do("hold E", "wait 2.5", "release E", "wait 0.5");
-            int left = Level.GetRemontGeneratorCounr();
+            int left = Level.GetRemontGeneratorCount();
             Assert.InRange(left, 17, 20);
             Assert.Equal(1, Get<Generator>("Generator").generatorRemontProgress.Value);
             Do("wait 1");
-            Assert.Equal(left, Level.GetRemontGeneratorCounr());
+            Assert.Equal(left, Level.GetRemontGeneratorCount());
             Do("press Repair down", "wait 1", "press Repair up", "wait 0.5");
-            Assert.InRange(Level.GetRemontGeneratorCounr(), left - 5, left - 4);
+            Assert.InRange(Level.GetRemontGeneratorCount(), left - 5, left - 4);
             Do("wait 27");
             Assert.True(global::Scene.VolnaEnabled);
             Assert.Equal(1, Level.Volna);
