@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.AI;
 
 /// <summary>
-/// Boss projectile flying to a fixed point at speed 7, then easing to 0.7 above it at speed 3.
+/// Krokodil's shot, flying to a fixed point at speed 7, then easing to 0.7 above it at speed 3.
 /// </summary>
 public class KrokodilBullet : MonoBehaviour
 {

@@ -39,7 +39,7 @@ public class Scene : MonoBehaviour
     public int RemontGeneratorCount;
 
     /// <summary>
-    /// Static, so the value carries over between scene loads; Start does not reset it.
+    /// Static, so the enemy scripts read it without a Scene reference; Start sets it back to true.
     /// </summary>
     public static bool VolnaEnabled=true;
 
