@@ -32,11 +32,11 @@ public class Generator : MonoBehaviour
     public ProgressBarBehaviour progressBar;
     public GameObject progressBarObject;
     private bool playerEnter;
-    private bool preesKeyE;
+    private bool pressKeyE;
     public GameObject neonObject;
     public void eButtonDownAction(bool action)
     {
-        preesKeyE = action;
+        pressKeyE = action;
     }
     // Use this for initialization
     void Start()
@@ -120,7 +120,7 @@ public class Generator : MonoBehaviour
     int schetGenForBar = 0;
     bool chisloMinus = false;
     /// <summary>
-    /// Called from Update: reads E from the keyboard, while the repair button sets preesKeyE through
+    /// Called from Update: reads E from the keyboard, while the repair button sets pressKeyE through
     /// eButtonDownAction.
     /// </summary>
     private void RemontGenerator()
@@ -129,11 +129,11 @@ public class Generator : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.E))
         {
-            preesKeyE = true;
+            pressKeyE = true;
         }
         if (Input.GetKeyUp(KeyCode.E))
         {
-            preesKeyE = false;
+            pressKeyE = false;
         }
 
         if (playerEnter && sceneScript.GetRemontGeneratorCount() > 0 && generatorEnabled)
@@ -145,7 +145,7 @@ public class Generator : MonoBehaviour
             eButton.SetActive(false);
         }
 
-        if (preesKeyE && playerEnter && sceneScript.GetRemontGeneratorCount() > 0 && generatorEnabled)
+        if (pressKeyE && playerEnter && sceneScript.GetRemontGeneratorCount() > 0 && generatorEnabled)
         {
             neonObject.SetActive(true);
             if (!chisloMinus)
@@ -173,7 +173,7 @@ public class Generator : MonoBehaviour
 
         // Each 0.2 second step costs one repair count; ten steps add 1 percent, so 100 percent
         // takes 1000 counts over about 200 seconds.
-        if (preesKeyE && playerEnter && sceneScript.GetRemontGeneratorCount() > 0 && generatorEnabled)
+        if (pressKeyE && playerEnter && sceneScript.GetRemontGeneratorCount() > 0 && generatorEnabled)
         {
             neonObject.SetActive(true);
             if (!chisloMinus)

@@ -28,7 +28,7 @@ public class Scene : MonoBehaviour
     public int Volna;
     public GameObject[] profits;
 
-    private int enmyArmCount;
+    private int enemyArmCount;
     private int enemyHealphCount;
     private int profitEnemyRemontCount;
 
@@ -267,7 +267,7 @@ public class Scene : MonoBehaviour
 
 
         
-        enmyArmCount = 0;
+        enemyArmCount = 0;
         enemyHealphCount = 0;
         enemysVid = 1;
         Volna = 0;
@@ -539,7 +539,7 @@ public class Scene : MonoBehaviour
             // Each counter counts spawns since its pickup type last dropped; getProfit compares
             // them with its thresholds.
             enemyAccumCount++;
-            enmyArmCount++;
+            enemyArmCount++;
             enemyHealphCount++;
             profitEnemyRemontCount++;
 
@@ -582,9 +582,9 @@ public class Scene : MonoBehaviour
     /// </summary>
     private GameObject getProfit()
     {
-        if (enmyArmCount > profitArmCount)
+        if (enemyArmCount > profitArmCount)
         {
-            enmyArmCount = 0;
+            enemyArmCount = 0;
         }
 
         if (enemyHealphCount > profitHealphCount)
@@ -633,7 +633,7 @@ public class Scene : MonoBehaviour
         // the threshold drops the battery on the next spawn.
         if (enemyAccumCount >= profitAccumCount)
         {
-            if (player1.GetComponent<PlayerController>().BatteryExist() || bateryExists())
+            if (player1.GetComponent<PlayerController>().BatteryExist() || batteryExists())
             {
                 enemyAccumCount = 0;
                 return null;
@@ -645,10 +645,10 @@ public class Scene : MonoBehaviour
             return profits[0];
         }
 
-        if (enmyArmCount == profitArmCount && PlayerController.Armor < 50)
+        if (enemyArmCount == profitArmCount && PlayerController.Armor < 50)
         {
             Debug.Log("Add Profit");
-            enmyArmCount = 0;
+            enemyArmCount = 0;
             // The next armour drop comes after a new random count, 15–26 (the upper bound of the
             // int Random.Range is excluded).
             profitArmCount = Random.Range(15,27);
@@ -693,11 +693,11 @@ public class Scene : MonoBehaviour
 
 
 
-    private bool bateryExists() {
+    private bool batteryExists() {
 
-        GameObject[] batery = GameObject.FindGameObjectsWithTag("Battery");
+        GameObject[] batteries = GameObject.FindGameObjectsWithTag("Battery");
 
-        if (batery.Length > 0) {
+        if (batteries.Length > 0) {
             
             return true;
         }
