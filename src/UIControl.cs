@@ -52,10 +52,10 @@ public class UIControl : MonoBehaviour
                 image1_3.color = new Color32(255, 255, 225, 255);
                 image2_1.color = new Color32(128, 128, 128, 255);
                 image2_2.color = new Color32(128, 128, 128, weapointsActivByte[1]);
-                image2_3.color = new Color32(128, 128, 128, weapointsActivByte[1]); ;
+                image2_3.color = new Color32(128, 128, 128, weapointsActivByte[1]);
                 image3_1.color = new Color32(128, 128, 128, 255);
                 image3_2.color = new Color32(128, 128, 128, weapointsActivByte[2]);
-                image3_3.color = new Color32(128, 128, 128, weapointsActivByte[2]); ;
+                image3_3.color = new Color32(128, 128, 128, weapointsActivByte[2]);
                 break;
             case (1):
                 // Choosing a locked weapon leaves every icon unchanged, as does any id other than
