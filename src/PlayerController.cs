@@ -504,7 +504,7 @@ public class PlayerController : MonoBehaviour {
     /// BabahValue is set to 0 last, so the next Update sees it below 300 and starts the recharge
     /// ticks.
     /// </summary>
-    public void SartPizdick() {
+    public void StartPizdick() {
         pizdickObject.SetActive(true);
         StartCoroutine(babahEffect());
         BabahValue = 0;

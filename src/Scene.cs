@@ -405,7 +405,7 @@ public class Scene : MonoBehaviour
         {
             if (uiController.GetBabahEnabled())
             {
-                player1.GetComponent<PlayerController>().SartPizdick();
+                player1.GetComponent<PlayerController>().StartPizdick();
             }
         }
 
